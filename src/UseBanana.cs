@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class UseBanana : MonoBehaviour
+{
+    GameObject banana;
+    public GameObject Banana;
+    private PlayerManagement pM;
+
+    // Use this for initialization
+    void Start()
+    {
+        pM = gameObject.GetComponent<PlayerManagement>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+    /// <summary>
+    /// Uses up the held power-up and drops a banana at the player's x and z, with height fixed at
+    /// 1, under "PowerUpSet". The banana's controller is given the player who dropped it.
+    /// </summary>
+    public void UseBananas()
+    {
+        Destroy(pM.powerUpWith);
+        pM.powerUpWith = null;
+        float a = gameObject.GetComponent<Transform>().position.x;
+        float c = gameObject.GetComponent<Transform>().position.z;
+
+        banana = Instantiate(Banana, new Vector3(a, 1, c), Quaternion.identity) as GameObject;
+
+        banana.transform.parent = GameObject.Find("PowerUpSet").transform;
+
+        banana.GetComponent<BananaController>().parent = gameObject;
+    }
+}

@@ -1,0 +1,40 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UseSneaker : MonoBehaviour
+{
+    private PlayerManagement pM;
+
+    // Use this for initialization
+    void Start()
+    {
+        pM = gameObject.GetComponent<PlayerManagement>();
+    }
+
+    public void UseSneakers()
+    {
+        Destroy(pM.powerUpWith);
+        pM.powerUpWith = null;
+
+        StartCoroutine(SneakerCoroutine());
+    }
+
+    /// <summary>
+    /// For 20 seconds, counted down by frame time, scale is set from pM.speed cast to int and then
+    /// multiplied by 1.3. For example, 5.7 gives 6.5. Afterwards scale goes back to pM.speed.
+    /// </summary>
+    IEnumerator SneakerCoroutine()
+    {
+        //let player have fast speed 
+        float time = 20;
+        float originSpeed = pM.speed;
+        gameObject.GetComponent<PlayerMovement>().scale = (int)originSpeed * 1.3f;
+        while (time > 0)
+        {
+            time -= Time.deltaTime;
+            yield return null;
+        }
+       gameObject.GetComponent<PlayerMovement>().scale = pM.speed;
+    }
+}
