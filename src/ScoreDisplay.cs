@@ -32,6 +32,22 @@ public class ScoreDisplay : MonoBehaviour
             winText1.text = "You Win!!!\n You Have Stolen " + score.ToString() + " Loots of Treasure, Which Worth " + score.ToString() + " million dollars.\n" + "Nothing Ventured, Nothing Gained.";
             winText2.text = "You Lose!!!\n You Lost " + score.ToString() + " gold Chest";
         }
+        // The winners' characters play the win animation and the losers' the lose one.
+        playResult(!PassingInfo.pi.thiefWin, host);
+        playResult(PassingInfo.pi.thiefWin, thief11, thief12, thief21, thief22);
+    }
+
+    /// <summary>
+    /// Plays the result panel's animation on each character of one side that the scene holds.
+    /// </summary>
+    void playResult(bool won, params GameObject[] characters)
+    {
+        foreach (GameObject character in characters)
+        {
+            if (character == null) continue;
+            if (won) character.GetComponent<PlayScoreAnim>().win();
+            else character.GetComponent<PlayScoreAnim>().lose();
+        }
     }
 
     // Update is called once per frame

@@ -105,6 +105,14 @@ namespace UnityEngine
             return null;
         }
 
+        public T[] GetComponents<T>() where T : class
+        {
+            var list = new List<T>();
+            foreach (Component c in components)
+                if (!c.destroyed && c is T t) list.Add(t);
+            return list.ToArray();
+        }
+
         public T GetComponentInChildren<T>() where T : class
         {
             T own = GetComponent<T>();
@@ -181,6 +189,18 @@ namespace UnityEngine
         {
             MethodInfo m = World.FindMethod(GetType(), methodName, 0);
             return World.StartCoroutine(this, (IEnumerator)m.Invoke(this, null));
+        }
+    }
+
+    public static class Resources
+    {
+        /// <summary>Every object of the running scene, active or not, in creation order.</summary>
+        public static T[] FindObjectsOfTypeAll<T>() where T : Object
+        {
+            var list = new List<T>();
+            foreach (GameObject go in World.Objects())
+                if (go is T t) list.Add(t);
+            return list.ToArray();
         }
     }
 

@@ -306,6 +306,22 @@ namespace UnityEngine
             return ok;
         }
 
+        /// <summary>Empties the world, persistent objects too, and sets the clock back to 0.</summary>
+        public static void Reset()
+        {
+            foreach (GameObject go in objects.ToArray())
+                if (go.transform.parentValue == null) DestroyTree(go, true);
+            destroyQueue.Clear();
+            coroutines.Clear();
+            contacts.Clear();
+            Sounds.Clear();
+            Camera.onPreCull = null;
+            pendingScene = null;
+            QuitRequested = false;
+            time = levelLoadTime = 0;
+            FrameCount = 0;
+        }
+
         // ---------------------------------------------------------------- prefabs and clones
         /// <summary>Takes an object and its children out of the running scene, to serve as a prefab.</summary>
         public static GameObject MakePrefab(GameObject go)
