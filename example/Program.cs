@@ -76,14 +76,14 @@ public static class Program
         foreach (GameObject go in All().Where(g => g.activeInHierarchy))
         {
             Text t = go.GetComponent<Text>();
-            if (t != null && t.enabled && t.text != "") o.WriteLine("text  " + go.name + ": " + t.text.Replace("\n", "\\n"));
+            if (t != null && t.enabled && t.text != "") o.WriteLine("text  " + Label(go) + ": " + t.text.Replace("\n", "\\n"));
         }
         foreach (GameObject go in All().Where(g => g.activeInHierarchy))
         {
             Image i = go.GetComponent<Image>();
-            if (i != null && i.enabled && i.sprite != null) o.WriteLine("image " + go.name + ": " + i.sprite.name + " alpha " + i.color.a.ToString("0.##", CultureInfo.InvariantCulture));
+            if (i != null && i.enabled && i.sprite != null) o.WriteLine("image " + Label(go) + ": " + i.sprite.name + " alpha " + i.color.a.ToString("0.##", CultureInfo.InvariantCulture));
         }
-        foreach (GameObject go in All().Where(g => g.activeInHierarchy && g.tag != "Untagged"))
+        foreach (GameObject go in All().Where(g => g.activeInHierarchy && g.tag != "Untagged" && g.tag != "Door"))
             o.WriteLine("obj   " + go.name + " [" + go.tag + "] at " + go.transform.position + (go.transform.parent == null ? "" : " in " + go.transform.parent.name));
         foreach (GameObject go in All().Where(g => g.activeInHierarchy))
         {
@@ -95,6 +95,13 @@ public static class Program
         for (int i = 0; i < InputManager.Devices.Count; i++)
             o.WriteLine("pad " + i + " rumble " + InputManager.Devices[i].LeftMotor.ToString("0.00", CultureInfo.InvariantCulture));
         return o.ToString();
+    }
+
+    /// <summary>A screen element's name, with its owner's where it is one of several alike.</summary>
+    static string Label(GameObject go)
+    {
+        Transform parent = go.transform.parent;
+        return parent == null || parent.GetComponent<Canvas>() != null ? go.name : parent.name + "/" + go.name;
     }
 
     /// <summary>The named object's state and its components' public fields and properties.</summary>

@@ -154,6 +154,8 @@ public class AudioPlayer : MonoBehaviour {
 
     private IEnumerator fadeIn()
     {
+        // Marked as a fade too, so a track change asked for during the first fade-in waits for it.
+        fading = true;
         audioSource.Play();
         audioSource.volume = 0f;
         while (audioSource.volume < 1.0f)

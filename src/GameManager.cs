@@ -95,7 +95,7 @@ public class GameManager : MonoBehaviour
         }
 
         if (Input.GetKeyDown("7")) {
-            initTime = 3f;
+            initTime = Time.timeSinceLevelLoad + 3f;
         }
 
         if(TutorialControl.tc == null) {

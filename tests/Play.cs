@@ -22,9 +22,12 @@ static class Play
         return string.Concat(commands.Split('\n').Select(Program.Command));
     }
 
-    public static GameObject Find(string name)
+    /// <summary>An object by name, active or not, or by a path such as "Robber1State/StateText".</summary>
+    public static GameObject Find(string path)
     {
-        return Resources.FindObjectsOfTypeAll<GameObject>().FirstOrDefault(g => g.name == name);
+        string[] parts = path.Split('/', 2);
+        GameObject go = Resources.FindObjectsOfTypeAll<GameObject>().FirstOrDefault(g => g.name == parts[0]);
+        return parts.Length == 1 ? go : go.transform.Find(parts[1]).gameObject;
     }
 
     public static T Get<T>(string name) where T : class { return Find(name).GetComponent<T>(); }
@@ -32,4 +35,24 @@ static class Play
     public static string Text(string name) { return Get<UnityEngine.UI.Text>(name).text; }
 
     public static bool Shown(string name) { return Find(name).activeInHierarchy; }
+}
+
+static class Round
+{
+    /// <summary>Puts a player (or anything) at x, z keeping its height.</summary>
+    public static void Put(string name, float x, float z)
+    {
+        Transform t = Play.Find(name).transform;
+        t.position = new Vector3(x, t.position.y, z);
+    }
+
+    public static PlayerManagement Pm(string name) { return Play.Get<PlayerManagement>(name); }
+
+    /// <summary>Walks the ghost into robber n and lets the catch finish.</summary>
+    public static void Catch(int n)
+    {
+        Vector3 p = Play.Find("Robber" + n).transform.position;
+        Put("Host", p.x, p.z + 3);
+        Play.Do("stick 0 0 -1\nwait 0.3\nstick 0 0 0\nwait 0.1");
+    }
 }

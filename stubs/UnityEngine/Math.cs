@@ -84,7 +84,7 @@ namespace UnityEngine
                 Vector3 r = this * Vector3.right, u = this * Vector3.up, f = this * Vector3.forward;
                 // Columns of the matrix are r, u, f: m12 = f.y, m02 = f.x, m22 = f.z, m10 = r.y, m11 = u.y.
                 float sx = Mathf.Clamp(-f.y, -1f, 1f);
-                double ex = Math.Asin(sx), ey, ez;
+                double ex = Math.Atan2(-f.y, Math.Sqrt(r.y * r.y + u.y * u.y)), ey, ez;
                 if (Math.Abs(sx) < 0.99999f)
                 {
                     ey = Math.Atan2(f.x, f.z);
@@ -103,7 +103,7 @@ namespace UnityEngine
         {
             double d = radians * 180.0 / Math.PI % 360.0;
             if (d < 0) d += 360.0;
-            if (d >= 359.9995) d = 0;
+            if (d >= 359.9995 || Math.Abs(d) < 5e-4) d = 0;
             return (float)d;
         }
 
