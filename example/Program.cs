@@ -76,7 +76,7 @@ public static class Program
         foreach (GameObject go in All().Where(g => g.activeInHierarchy))
         {
             Text t = go.GetComponent<Text>();
-            if (t != null && t.enabled && t.text != "") o.WriteLine("text  " + Label(go) + ": " + t.text.Replace("\n", "\\n"));
+            if (t != null && t.enabled && t.text != "") o.WriteLine("text  " + Label(go) + ": " + t.text.Replace("\n", "\\n") + (t.color == Color.white ? "" : "  (" + t.color + ")"));
         }
         foreach (GameObject go in All().Where(g => g.activeInHierarchy))
         {
@@ -92,6 +92,7 @@ public static class Program
         }
         if (World.Sounds.Count > 0) o.WriteLine("sounds " + string.Join(", ", World.Sounds));
         World.Sounds.Clear();
+        o.WriteLine("displays " + Display.displays.Length + ", active: " + string.Join(" ", Enumerable.Range(0, Display.displays.Length).Where(i => i == 0 || Display.displays[i].active)));
         for (int i = 0; i < InputManager.Devices.Count; i++)
             o.WriteLine("pad " + i + " rumble " + InputManager.Devices[i].LeftMotor.ToString("0.00", CultureInfo.InvariantCulture));
         return o.ToString();
