@@ -78,6 +78,7 @@ public static partial class Scenes
         ghost.AddComponent<OpenDoor>();
         ghost.AddComponent<Collector>().powerItemUI = move.powerItemUI;
         ghost.AddComponent<UseBanana>().Banana = bananaTrap;
+        ghost.AddComponent<UseBall>();
         ghost.AddComponent<StopMove>();
         Prompts(ghost, canvas, null);
         GameObject lighting = Lighting(ghost, 10);
@@ -99,7 +100,7 @@ public static partial class Scenes
         GameObject robber = Obj("Robber" + n, null, x, 1, z, "Thief1" + n, active);
         Body(robber);
         Box(robber, 1.5f, 2, 1.5f);
-        robber.AddComponent<SphereCollider>().isTrigger = true;
+        Box(robber, 2, 1.2f, 2, true);
         GameObject model = Obj("Model", robber);
         PlayerManagement pm = robber.AddComponent<PlayerManagement>();
         pm.anim = model.AddComponent<Animator>();
@@ -173,7 +174,7 @@ public static partial class Scenes
     static Prefabs MakePrefabs()
     {
         var p = new Prefabs();
-        p.bananaTrap = Obj("BananaTrap");
+        p.bananaTrap = Obj("BananaTrap", tag: "Trap");
         Box(p.bananaTrap, 1.5f, 1, 1.5f, true);
         p.bananaTrap.AddComponent<BananaController>();
         World.MakePrefab(p.bananaTrap);

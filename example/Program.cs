@@ -105,10 +105,19 @@ public static class Program
         return parent == null || parent.GetComponent<Canvas>() != null ? go.name : parent.name + "/" + go.name;
     }
 
+    /// <summary>An object by name, active or not, or by a path such as "Door1/Rotator/Door".</summary>
+    public static GameObject Find(string path)
+    {
+        string[] parts = path.Split('/', 2);
+        GameObject go = All().FirstOrDefault(g => g.name == parts[0]);
+        Transform t = go == null || parts.Length == 1 ? go?.transform : go.transform.Find(parts[1]);
+        return t == null ? null : t.gameObject;
+    }
+
     /// <summary>The named object's state and its components' public fields and properties.</summary>
     public static string Inspect(string name)
     {
-        GameObject go = All().FirstOrDefault(g => g.name == name);
+        GameObject go = Find(name);
         if (go == null) return "no object named " + name + "\n";
         var o = new StringWriter();
         o.WriteLine(go.name + " active " + go.activeInHierarchy + " at " + go.transform.position + " rotation " + go.transform.eulerAngles

@@ -71,6 +71,7 @@ public class AudioPlayer : MonoBehaviour {
             playerBGM(BGM_2);
         }
         playClockClip();
+        updateBGM();
 	}
 
     void playClockClip()

@@ -48,8 +48,8 @@ public class PlayerMovement : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Recomputed every frame, so any speed set elsewhere, such as in pickup or drop, lasts
-        // only until the next Update.
+        // Recomputed every frame from the weighted speed, so a scale set elsewhere, such as in
+        // pickup or drop, lasts only until the next Update; a boost changes pm.speed instead.
         scale = pm.getWeightedSpeed();
 
         var inputDevice = InputManager.Devices[playerNum];
@@ -120,13 +120,25 @@ public class PlayerMovement : MonoBehaviour
         }
 
 
-        // Action2 is read as a held button, so a banana can be used on every frame the button is
-        // down.
-        if (pm.canUsePowerUp && tag == "Host" && inputDevice.Action2 && pm.powerUpWith != null)
+        // Action2 is read as a held button; each user clears powerUpWith, so one press uses one
+        // power-up, picked by its tag.
+        if (pm.canUsePowerUp && inputDevice.Action2 && pm.powerUpWith != null)
         {
             if (pm.powerUpWith.tag == "Banana")
             {
                 gameObject.GetComponent<UseBanana>().UseBananas();
+            }
+            else if (pm.powerUpWith.tag == "Sneaker")
+            {
+                gameObject.GetComponent<UseSneaker>().UseSneakers();
+            }
+            else if (pm.powerUpWith.tag == "Powder")
+            {
+                gameObject.GetComponent<PowderDetect>().UsePowder();
+            }
+            else if (pm.powerUpWith.tag == "Ball")
+            {
+                gameObject.GetComponent<UseBall>().UseBalls();
             }
             powerItemUI.GetComponent<PowerUpItemUI>().setPowerItemUI("null");
         }

@@ -21,20 +21,20 @@ public class UseSneaker : MonoBehaviour
     }
 
     /// <summary>
-    /// For 20 seconds, counted down by frame time, scale is set from pM.speed cast to int and then
-    /// multiplied by 1.3. For example, 5.7 gives 6.5. Afterwards scale goes back to pM.speed.
+    /// For 20 seconds, counted down by frame time, the speed is set from pM.speed cast to int and
+    /// then multiplied by 1.3. For example, 5.7 gives 6.5. Afterwards it goes back to the old speed.
     /// </summary>
     IEnumerator SneakerCoroutine()
     {
         //let player have fast speed 
         float time = 20;
         float originSpeed = pM.speed;
-        gameObject.GetComponent<PlayerMovement>().scale = (int)originSpeed * 1.3f;
+        pM.speed = (int)originSpeed * 1.3f;
         while (time > 0)
         {
             time -= Time.deltaTime;
             yield return null;
         }
-       gameObject.GetComponent<PlayerMovement>().scale = pM.speed;
+       pM.speed = originSpeed;
     }
 }

@@ -22,13 +22,7 @@ static class Play
         return string.Concat(commands.Split('\n').Select(Program.Command));
     }
 
-    /// <summary>An object by name, active or not, or by a path such as "Robber1State/StateText".</summary>
-    public static GameObject Find(string path)
-    {
-        string[] parts = path.Split('/', 2);
-        GameObject go = Resources.FindObjectsOfTypeAll<GameObject>().FirstOrDefault(g => g.name == parts[0]);
-        return parts.Length == 1 ? go : go.transform.Find(parts[1]).gameObject;
-    }
+    public static GameObject Find(string path) { return Program.Find(path); }
 
     public static T Get<T>(string name) where T : class { return Find(name).GetComponent<T>(); }
 

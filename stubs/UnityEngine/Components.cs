@@ -3,6 +3,7 @@
 // them; nothing is drawn or played.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -198,6 +199,8 @@ namespace UnityEngine
         public bool GetBool(string name) { return bools.TryGetValue(name, out bool v) && v; }
         public void SetTrigger(string name) { triggers.Add(name); }
         public void ResetTrigger(string name) { triggers.Remove(name); }
+        /// <summary>The bools that are on and the triggers that are set (the stand-in's read-back).</summary>
+        public string state { get { return string.Join(", ", bools.Where(b => b.Value).Select(b => b.Key).Concat(triggers)); } }
         /// <summary>Whether a trigger is set (the stand-in's read-back).</summary>
         public bool IsTriggerSet(string name) { return triggers.Contains(name); }
         internal override void CopyFrom(Component source)

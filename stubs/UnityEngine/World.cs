@@ -211,13 +211,19 @@ namespace UnityEngine
             for (int i = 0; i < frames && !QuitRequested; i++) Frame();
         }
 
+        /// <summary>Starts every live behaviour that has not started, those added by a Start too.</summary>
         static void StartPass()
         {
-            foreach (MonoBehaviour mb in behaviours.ToArray())
+            bool any = true;
+            while (any)
             {
-                if (mb.started || !mb.awoken || !Live(mb)) continue;
-                mb.started = true;
-                Send(mb, "Start");
+                any = false;
+                foreach (MonoBehaviour mb in behaviours.ToArray())
+                {
+                    if (mb.started || !mb.awoken || !Live(mb)) continue;
+                    mb.started = any = true;
+                    Send(mb, "Start");
+                }
             }
         }
 
