@@ -141,15 +141,15 @@ public static partial class Scenes
         return robber;
     }
 
-    /// <summary>A robber's soul (GhostState), inactive until the robber is caught.</summary>
-    static GameObject Soul(int n, string name = null)
+    /// <summary>A robber's soul (GhostState), inactive until the robber is caught; its robber's pad steers it.</summary>
+    static GameObject Soul(int n, string name = null, bool steered = true)
     {
         GameObject soul = Obj(name ?? "Robber" + n + "Soul", null, 0, -100, 0, "Thief1" + n, false);
         Body(soul);
         Box(soul, 1.5f, 2, 1.5f);
         soul.AddComponent<PlayerManagement>();
         soul.AddComponent<GhostState>();
-        soul.AddComponent<PlayerMovement>();
+        if (steered) soul.AddComponent<PlayerMovement>();
         GameObject model = Obj("GhostState", soul);
         model.AddComponent<Animator>();
         model.AddComponent<ButtonFunction>();
