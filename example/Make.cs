@@ -49,10 +49,12 @@ static class Make
         return b;
     }
 
-    public static Rigidbody Body(GameObject go, bool kinematic = false)
+    /// <summary>A body held upright at its height; drag stands in for the floor's friction.</summary>
+    public static Rigidbody Body(GameObject go, bool kinematic = false, float drag = 10)
     {
         Rigidbody rb = go.AddComponent<Rigidbody>();
         rb.isKinematic = kinematic;
+        rb.drag = drag;
         rb.useGravity = false;
         rb.constraints = RigidbodyConstraints.FreezeRotation | RigidbodyConstraints.FreezePositionY;
         return rb;

@@ -79,7 +79,7 @@ public static partial class Scenes
         GameObject ball = Obj("Ball", powerUps, 0, 1, -24, "Ball");
         ball.transform.localScale = Vector3.one * 0.6f;
         ball.AddComponent<SphereCollider>().isTrigger = true;
-        ball.AddComponent<Rigidbody>().useGravity = false;
+        ball.AddComponent<Rigidbody>().drag = 1;
         ball.AddComponent<BallController>();
 
         GameObject left = Truck("TruckLeft", -15, -32, coin1, coin2), right = Truck("TruckRight", 15, -32, coin1, coin2);

@@ -92,7 +92,7 @@ public static partial class Scenes
     static GameObject TutorialTruck(string name, float x, float z, GameObject coin1, GameObject coin2)
     {
         GameObject truck = Truck(name, x, z, coin1, coin2);
-        Body(truck);
+        Body(truck, false, 0);
         truck.AddComponent<TruckTutorial>();
         return truck;
     }

@@ -166,7 +166,9 @@ public class PowerUpTests
         Pick(1, "Ball");
         Round.Put("Robber2", 20, Play.Find("Ball").transform.position.z);
         Play.Do("stick 1 1 0\nwait 0.1\nstick 1 0 0\npress 1 B\nwait 0.1\nrelease 1 B");
-        Assert.Equal(new Vector3(50, 0, 0), Play.Get<Rigidbody>("Ball").velocity);
+        Vector3 v = Play.Get<Rigidbody>("Ball").velocity;
+        Assert.Equal(Vector3.right, v.normalized);
+        Assert.InRange(v.magnitude, 45f, 50f);
         Assert.Equal("PowerUpSet", Play.Find("Ball").transform.parent.name);
         Play.Do("wait 0.5");
         Assert.Null(Play.Find("Ball"));

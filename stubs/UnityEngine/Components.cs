@@ -100,7 +100,7 @@ namespace UnityEngine
     {
         public Vector3 velocity;
         public bool isKinematic, useGravity = true;
-        public float mass = 1f;
+        public float mass = 1f, drag;
         public RigidbodyConstraints constraints;
 
         /// <summary>A force in the body's own axes for one physics step.</summary>

@@ -418,6 +418,9 @@ namespace UnityEngine
                 if ((k & RigidbodyConstraints.FreezePositionY) != 0) step.y = 0;
                 if ((k & RigidbodyConstraints.FreezePositionZ) != 0) step.z = 0;
                 go.transform.position += step;
+                // Drag after the move, as Unity applies it; a body that has all but stopped sleeps.
+                rb.velocity *= Mathf.Clamp01(1 - rb.drag * DeltaTime);
+                if (rb.velocity.sqrMagnitude < 1e-4f) rb.velocity = Vector3.zero;
             }
 
             var live = colliders.Where(c => c.enabled && c.gameObject.activeInHierarchy).ToList();
