@@ -122,13 +122,15 @@ public class PowerUpTests
         Play.Do("press 0 B\nwait 0.1\nrelease 0 B\nwait 0.1");
         Assert.Null(Play.Get<Image>("GhostItem/Image").sprite);
         Vector3 trap = Play.Find("BananaTrap(Clone)").transform.position;
-        Assert.False(Round.Pm("Host").canMove == false);
         Round.Put("Host", 30, 30);
-        Round.Put("Robber1", trap.x, trap.z);
-        Play.Do("wait 0.1");
+        Round.Put("Robber1", trap.x, trap.z - 3);
+        Play.Do("stick 1 0 1\nwait 1");
         Assert.False(Round.Pm("Robber1").canMove);
         Assert.Null(Play.Find("BananaTrap(Clone)"));
-        Play.Do("wait 5");
+        float z = Play.Find("Robber1").transform.position.z;
+        Play.Do("wait 3");
+        Assert.Equal(z, Play.Find("Robber1").transform.position.z);
+        Play.Do("wait 1.5");
         Assert.True(Round.Pm("Robber1").canMove);
     }
 

@@ -216,7 +216,7 @@ public class GhostPowerTests
         Assert.Equal(0.5f, Play.Get<MeshRenderer>("Host").material.color.a);
         Light light = Play.Get<Light>("Host/Lighting");
         Assert.Equal(20, light.range);
-        Assert.Equal(new Scenes_Green().color, light.color);
+        Assert.Equal(Play.Get<HostLighting>("Host/Lighting").greenColor, light.color);
         Assert.True(Play.Get<AudioSource>("Host/Lighting").isPlaying);
         Assert.Equal(0.3f, Play.Get<SpriteRenderer>("Host/ArrowIcon").color.a, 3);
         Play.Do("wait 5");
@@ -242,8 +242,6 @@ public class GhostPowerTests
         Play.Do("displays 3\nload GameScence\nwait 0.1");
         Assert.True(Display.displays[1].active && Display.displays[2].active);
     }
-
-    class Scenes_Green { public Color color = new HostLighting().greenColor; }
 }
 
 public class WeightTests
