@@ -60,7 +60,7 @@ static class Make
         return rb;
     }
 
-    public static Canvas Screen(string name)
+    public static Canvas UiCanvas(string name)
     {
         GameObject go = Obj(name);
         go.AddComponent<Canvas>();
@@ -74,7 +74,7 @@ static class Make
         GameObject cam = Obj(name, null, x, y, z);
         cam.AddComponent<Camera>();
         SmoothSceneTransition fade = cam.AddComponent<SmoothSceneTransition>();
-        fade.blackPanel = Picture(name + "BlackPanel", Screen(name + "Fade").gameObject, Art("black")).gameObject;
+        fade.blackPanel = Picture(name + "BlackPanel", UiCanvas(name + "Fade").gameObject, Art("black")).gameObject;
         return fade;
     }
 

@@ -28,7 +28,7 @@ public static partial class Scenes
         control.thiefCamera = thiefCamera;
         control.hostCamera = hostCamera;
 
-        GameObject thiefCanvas = Screen("ThiefCanvas").gameObject, hostCanvas = Screen("HostCanvas").gameObject;
+        GameObject thiefCanvas = UiCanvas("ThiefCanvas").gameObject, hostCanvas = UiCanvas("HostCanvas").gameObject;
         GameManager gm = Manager();
         gm.totalScore = 6;
         gm.timeText = Label("TimeText", thiefCanvas);

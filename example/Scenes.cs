@@ -33,7 +33,7 @@ public static partial class Scenes
         PadManager();
         SmoothSceneTransition thiefFade = FadingCamera("ThiefCamera", 0, 50, -30);
         SmoothSceneTransition hostFade = FadingCamera("HostCamera", 0, 100, -36);
-        GameObject thiefCanvas = Screen("ThiefCanvas").gameObject, hostCanvas = Screen("HostCanvas").gameObject;
+        GameObject thiefCanvas = UiCanvas("ThiefCanvas").gameObject, hostCanvas = UiCanvas("HostCanvas").gameObject;
         Label("ThiefTitle", thiefCanvas, "A: start   Y: credits");
         Label("HostTitle", hostCanvas, "A: start   Y: credits");
         Control control = MenuControl(0);
@@ -50,7 +50,7 @@ public static partial class Scenes
     static void CharacterSelectionScene()
     {
         PadManager();
-        GameObject thiefCanvas = Screen("ThiefCanvas").gameObject, hostCanvas = Screen("HostCanvas").gameObject;
+        GameObject thiefCanvas = UiCanvas("ThiefCanvas").gameObject, hostCanvas = UiCanvas("HostCanvas").gameObject;
         Label("ThiefLobby", thiefCanvas, "A: take your role   B: back");
         Label("HostLobby", hostCanvas, "A: take your role   B: back");
         CharacterSelection selection = Obj("CharacterSelection").AddComponent<CharacterSelection>();
@@ -69,7 +69,7 @@ public static partial class Scenes
     {
         PadManager();
         ScoreCarrier();
-        GameObject thiefCanvas = Screen("ThiefCanvas").gameObject, hostCanvas = Screen("HostCanvas").gameObject;
+        GameObject thiefCanvas = UiCanvas("ThiefCanvas").gameObject, hostCanvas = UiCanvas("HostCanvas").gameObject;
         ScoreDisplay display = Obj("ScoreDisplay").AddComponent<ScoreDisplay>();
         display.thief1Score1 = Label("RobberScore1", thiefCanvas);
         display.thief2Score1 = Label("Robber2Score1", thiefCanvas, "", false);
@@ -96,7 +96,7 @@ public static partial class Scenes
     static void Credits()
     {
         PadManager();
-        Label("Credits", Screen("CreditsCanvas").gameObject, "Credits\nB: main menu");
+        Label("Credits", UiCanvas("CreditsCanvas").gameObject, "Credits\nB: main menu");
         MenuControl(4);
     }
 }

@@ -23,8 +23,8 @@ public static partial class Scenes
         SmoothSceneTransition thiefFade = FadingCamera("ThiefCamera", -15, 75, -30);
         tc.hostCamera = hostFade.gameObject;
         tc.thiefCamera = thiefFade.gameObject;
-        GameObject thiefCanvas = Screen("ThiefCanvas").gameObject, hostCanvas = Screen("HostCanvas").gameObject;
-        GameObject hostCanvas1 = Screen("HostCanvas1").gameObject;
+        GameObject thiefCanvas = UiCanvas("ThiefCanvas").gameObject, hostCanvas = UiCanvas("HostCanvas").gameObject;
+        GameObject hostCanvas1 = UiCanvas("HostCanvas1").gameObject;
         tc.thiefCanvas = thiefFade.canvas = thiefCanvas;
         tc.hostCanvas = hostFade.canvas = hostCanvas;
         tc.hostCanvas1 = hostFade.canvas1 = hostCanvas1;

@@ -24,12 +24,10 @@ namespace UnityEngine
         internal static void BeginFrame()
         {
             down.Clear();
-            foreach (string k in held.ToArrayOf()) if (releasing.Remove(k)) held.Remove(k);
+            held.RemoveWhere(k => releasing.Remove(k));
             foreach (string k in pending) if (held.Add(k)) down.Add(k);
             pending.Clear();
         }
-
-        static string[] ToArrayOf(this HashSet<string> set) { var a = new string[set.Count]; set.CopyTo(a); return a; }
 
         public static bool GetKeyDown(string key) { return down.Contains(key); }
         public static bool GetKey(string key) { return held.Contains(key); }

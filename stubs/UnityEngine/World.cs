@@ -44,10 +44,13 @@ namespace UnityEngine
         {
             c.gameObject = go;
             go.components.Add(c);
-            if (c is MonoBehaviour mb) behaviours.Add(mb);
             if (c is Collider col) colliders.Add(col);
             if (c is Camera cam) cameras.Add(cam);
-            if (c is MonoBehaviour m && !building && go.activeInHierarchy) Wake(m);
+            if (c is MonoBehaviour mb)
+            {
+                behaviours.Add(mb);
+                if (!building && go.activeInHierarchy) Wake(mb);
+            }
         }
 
         static void Wake(MonoBehaviour mb)
@@ -321,7 +324,6 @@ namespace UnityEngine
             coroutines.Clear();
             contacts.Clear();
             Sounds.Clear();
-            Camera.onPreCull = null;
             pendingScene = null;
             QuitRequested = false;
             time = levelLoadTime = 0;
