@@ -105,13 +105,6 @@ public class LightTests
 
 public class PowerUpTests
 {
-    static void Pick(int robber, string item)
-    {
-        Vector3 p = Play.Find(item).transform.position;
-        Round.Put("Robber" + robber, p.x, p.z);
-        Play.Do("wait 0.1\npress " + robber + " A\nwait 0.1\nrelease " + robber + " A\nwait 0.3");
-    }
-
     [Fact]
     public void GhostsBananaTrapFreezesTheNextRobberForFiveSeconds()
     {
@@ -138,7 +131,7 @@ public class PowerUpTests
     public void SneakerMakesItsRobberFasterForTwentySeconds()
     {
         Play.Start("GameScence");
-        Pick(1, "Sneaker");
+        Round.Pick(1, "Sneaker");
         Assert.Equal("sneakerIcon", Play.Get<Image>("Robber1Item/Image").sprite.name);
         Play.Do("press 1 B\nwait 0.1\nrelease 1 B\nstick 1 1 0\nwait 1");
         Assert.Equal(6.5f, Play.Get<Rigidbody>("Robber1").velocity.x, 3);
@@ -150,7 +143,7 @@ public class PowerUpTests
     public void PowderEndsTheGhostsInvisibilityNearby()
     {
         Play.Start("GameScence");
-        Pick(2, "Powder");
+        Round.Pick(2, "Powder");
         Round.Put("Host", 8, -14.5f);
         Play.Do("wait 35\npress 0 A\nwait 0.1\nrelease 0 A");
         Assert.True(Round.Pm("Host").isInvisible);
@@ -163,9 +156,8 @@ public class PowerUpTests
     public void BallFliesAlongTheFacingAndKnocksTheChestOffItsCarrier()
     {
         Play.Start("GameScence");
-        Round.Put("Robber2", -4, -15.5f);
-        Play.Do("wait 0.1\npress 2 A\nwait 0.1\nrelease 2 A\nwait 0.3");
-        Pick(1, "Ball");
+        Round.Pick(2, "Chest1", 0.5f);
+        Round.Pick(1, "Ball");
         Round.Put("Robber2", 20, Play.Find("Ball").transform.position.z);
         Play.Do("stick 1 1 0\nwait 0.1\nstick 1 0 0\npress 1 B\nwait 0.1\nrelease 1 B");
         Vector3 v = Play.Get<Rigidbody>("Ball").velocity;

@@ -42,6 +42,14 @@ static class Round
 
     public static PlayerManagement Pm(string name) { return Play.Get<PlayerManagement>(name); }
 
+    /// <summary>Puts the robber on an item and has them take it with A.</summary>
+    public static void Pick(int robber, string item, float dz = 0)
+    {
+        Vector3 p = Play.Find(item).transform.position;
+        Put("Robber" + robber, p.x, p.z + dz);
+        Play.Do("wait 0.1\npress " + robber + " A\nwait 0.1\nrelease " + robber + " A\nwait 0.3");
+    }
+
     /// <summary>Walks the ghost into robber n and lets the catch finish.</summary>
     public static void Catch(int n)
     {

@@ -7,9 +7,7 @@ public class ScoringTests
 {
     static void Deliver(int chest)
     {
-        Vector3 p = Play.Find("Chest" + chest).transform.position;
-        Round.Put("Robber1", p.x, p.z + 0.5f);
-        Play.Do("wait 0.1\npress 1 A\nwait 0.1\nrelease 1 A\nwait 0.2");
+        Round.Pick(1, "Chest" + chest, 0.5f);
         Round.Put("Robber1", -15, -28);
         Play.Do("stick 1 0 -1\nwait 0.3\nstick 1 0 0\nwait 0.1");
     }
@@ -67,8 +65,7 @@ public class CatchTests
     public void GhostCatchesARobberWhoseGoldGoesBackAndWhoseSoulFliesToTheGrave()
     {
         Play.Start("GameScence");
-        Round.Put("Robber1", -4, -15);
-        Play.Do("wait 0.1\npress 1 A\nwait 0.1\nrelease 1 A\nwait 0.3");
+        Round.Pick(1, "Chest1", 1);
         Round.Put("Robber1", -4, 0);
         Round.Catch(1);
         Assert.True(Round.Pm("Robber1").isCaught);
