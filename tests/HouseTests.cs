@@ -70,13 +70,17 @@ public class DoorTests
         thief.door = host.door = "Door1/Rotator/Door";
         Round.Put("Robber1", -4, -14.5f);
         Play.Do("wait 0.1");
-        Assert.Equal("HighlightedDoorMaterial directional True host False", thief.seen);
-        Assert.Equal("DoorMaterial directional False host True", host.seen);
+        Assert.Equal("HighlightedDoorMaterial (Instance) directional True host False", thief.seen);
+        Assert.Equal("DoorMaterial (Instance) directional False host True", host.seen);
         Round.Put("Robber1", -4, -30);
         Round.Put("Host", -4, -14.5f);
         Play.Do("wait 0.1");
+        Assert.Empty(GameManager.gm.hightLightedDoors);
         Assert.StartsWith("DoorMaterial", thief.seen);
         Assert.StartsWith("HighlightedDoorMaterial", host.seen);
+        Round.Put("Host", -4, -30);
+        Play.Do("wait 0.1");
+        Assert.Empty(GameManager.gm.hightLightedDoorsSeenByHost);
     }
 }
 

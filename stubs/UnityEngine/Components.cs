@@ -65,11 +65,23 @@ namespace UnityEngine
     public class Renderer : Component
     {
         Material materialValue;
+        bool ownCopy;
         public bool enabled = true;
+
+        /// <summary>Reading hands back the renderer's own copy, made on the first read after an assignment.</summary>
         public Material material
         {
-            get { return materialValue ?? (materialValue = new Material(Shader.Find("Standard"))); }
-            set { materialValue = value; }
+            get
+            {
+                if (!ownCopy)
+                {
+                    Material source = materialValue ?? new Material(Shader.Find("Standard"));
+                    materialValue = new Material(source.shader) { color = source.color, name = source.name + " (Instance)" };
+                    ownCopy = true;
+                }
+                return materialValue;
+            }
+            set { materialValue = value; ownCopy = false; }
         }
     }
 
