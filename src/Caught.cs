@@ -21,7 +21,7 @@ public class Caught : MonoBehaviour {
     {
         if(other.gameObject.tag == "BlackRoom" )
         {
-            GetComponent<PlayerManagement>().updateIsCaught(false);
+            GetComponent<PlayerManagement>().saveMated();
         }
     }
 }

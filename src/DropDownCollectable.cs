@@ -43,6 +43,8 @@ public class DropDownCollectable : MonoBehaviour
                     c.transform.position = new Vector3(tmpx, 1 + colliderScale/2, tmpz);
                     this.gameObject.GetComponent<PlayerManagement>().collectableWith = null;
                     this.gameObject.GetComponent<PlayerManagement>().updateHoldGold(false);
+                    // Free hands can use power-ups again; a caught player stays disabled.
+                    pM.updateCanUsePowerUp(!pM.getIsCaught());
                     if (pc != null) {
                         // Subtracts the weight that picking the chest up added, so speed is
                         // restored only when the item has a CollectableItem.

@@ -39,7 +39,7 @@ public class HostDropThief : MonoBehaviour
             yield return null;
         }
 
-        pm.canUsePowerUp = false;
+        pm.canUsePowerUp = true;
 
         gameObject.GetComponent<PlayerMovement>().scale = pm.speed * 1.2f;
         thief.transform.parent = null;

@@ -172,6 +172,9 @@ public class PowerUpTests
         Assert.Null(Play.Find("Ball"));
         Assert.Equal("ItemSet", Play.Find("Chest1").transform.parent.name);
         Assert.Null(Round.Pm("Robber2").collectableWith);
+        Round.Pick(2, "Powder");
+        Play.Do("press 2 B\nwait 0.1\nrelease 2 B");
+        Assert.Null(Play.Find("Powder"));
     }
 }
 

@@ -75,7 +75,7 @@ public class CatchTests
         Assert.Equal("Find \nBody", Play.Text("Robber1State/StateText"));
         Play.Do("wait 2");
         Assert.True(Round.Pm("Host").canMove);
-        Assert.False(Round.Pm("Robber1").canMove);
+        Assert.False(Round.Pm("Robber1").canMove || Round.Pm("Robber1").canUsePowerUp);
         Assert.Equal(new Vector3(-4, 1.3f, -16), Play.Find("Chest1").transform.position);
         Assert.Equal("ItemSet", Play.Find("Chest1").transform.parent.name);
         Play.Do("wait 0.2");
@@ -122,12 +122,14 @@ public class CatchTests
     public void CaughtRobberLeavingABlackRoomIsFreed()
     {
         Play.Start("GameScence");
-        Round.Put("Robber1", 0, 28);
-        Round.Pm("Robber1").updateIsCaught(true);
-        Play.Do("wait 0.1");
-        Round.Put("Robber1", 0, 50);
-        Play.Do("wait 0.1");
-        Assert.False(Round.Pm("Robber1").isCaught);
+        Round.Put("Robber2", 0, 25.5f);
+        Round.Put("Host", 0, 22);
+        Play.Do("wait 0.1\nstick 0 0 1\nwait 0.6\nstick 0 0 0\nwait 2");
+        Assert.True(Round.Pm("Robber2").isCaught);
+        Play.Do("press 0 X\nwait 0.3\nrelease 0 X\npress 0 Y\nwait 0.1\nrelease 0 Y\nwait 0.5");
+        Assert.False(Round.Pm("Robber2").isCaught);
+        Play.Do("stick 2 1 0\nwait 0.5");
+        Assert.True(Play.Find("Robber2").transform.position.x > 2);
     }
 }
 
@@ -199,6 +201,9 @@ public class GhostPowerTests
         Play.Do("wait 0.2");
         Assert.Null(Play.Find("Robber1").transform.parent);
         Assert.False(Round.Pm("Host").isHolded);
+        Round.Put("Host", 9, 9.5f);
+        Play.Do("wait 0.1\npress 0 B\nwait 0.1\nrelease 0 B\nwait 0.1");
+        Assert.NotNull(Play.Find("BananaTrap(Clone)"));
     }
 
     [Fact]
