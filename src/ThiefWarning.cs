@@ -169,6 +169,16 @@ public class ThiefWarning : MonoBehaviour
         }
     }
 
+    // Gives back this robber's share of the count when it goes, as with the scene at a reload.
+    void OnDisable()
+    {
+        if (addedShaking)
+        {
+            shakingNum--;
+            this.addedShaking = false;
+        }
+    }
+
     /// <summary>
     /// Maps distance to rumble strength in bands of maxDis 20. At 15 or more it gives 0.02, from 10
     /// it gives 0.4, above 5 it gives 0.8, otherwise 1. For example, 12 gives 0.6 of maxDis, so

@@ -203,6 +203,19 @@ public class WarningTests
         Play.Do("wait 4.2");
         Assert.Equal("sneakMusic", Play.Get<AudioSource>("Music").clip.name);
     }
+
+    [Fact]
+    public void ARoundReloadedDuringAChaseStartsWithoutIt()
+    {
+        Play.Start("GameScence");
+        Play.Do("wait 2");
+        Round.Put("Host", -8, -20);
+        Play.Do("wait 2.5");
+        Assert.Equal("chaseMusic", Play.Get<AudioSource>("Music").clip.name);
+        Play.Do("key 2\nwait 6");
+        Assert.Equal("sneakMusic", Play.Get<AudioSource>("Music").clip.name);
+        Assert.Equal(0, InputManager.Devices[1].LeftMotor);
+    }
 }
 
 public class MusicTests
