@@ -14,8 +14,6 @@ static class Make
         return go;
     }
 
-    public static T Add<T>(GameObject go) where T : Component, new() { return go.AddComponent<T>(); }
-
     public static Text Label(string name, GameObject parent, string text = "", bool active = true)
     {
         Text t = Obj(name, parent, active: active).AddComponent<Text>();

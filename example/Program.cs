@@ -92,7 +92,7 @@ public static class Program
         }
         if (World.Sounds.Count > 0) o.WriteLine("sounds " + string.Join(", ", World.Sounds));
         World.Sounds.Clear();
-        o.WriteLine("displays " + Display.displays.Length + ", active: " + string.Join(" ", Enumerable.Range(0, Display.displays.Length).Where(i => i == 0 || Display.displays[i].active)));
+        o.WriteLine("displays " + Display.displays.Length + ", active: " + string.Join(" ", Enumerable.Range(0, Display.displays.Length).Where(i => Display.displays[i].active)));
         for (int i = 0; i < InputManager.Devices.Count; i++)
             o.WriteLine("pad " + i + " rumble " + InputManager.Devices[i].LeftMotor.ToString("0.00", CultureInfo.InvariantCulture));
         return o.ToString();

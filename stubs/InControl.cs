@@ -29,14 +29,12 @@ namespace InControl
         float stickX, stickY, nextX, nextY;
         public float LeftStickX { get { return stickX; } }
         public float LeftStickY { get { return stickY; } }
-        /// <summary>The last rumble asked for, left and right motor.</summary>
+        /// <summary>The last rumble asked for on the left motor.</summary>
         public float LeftMotor { get; private set; }
-        public float RightMotor { get; private set; }
 
         public void Vibrate(float leftMotor, float rightMotor)
         {
             LeftMotor = leftMotor;
-            RightMotor = rightMotor;
         }
 
         /// <summary>Sets the left stick from the next frame on.</summary>

@@ -244,8 +244,10 @@ public class CameraTests
     public void CamerasFollowTheirSideAndTheRobbersCameraRisesWithTheirSpread()
     {
         Play.Start("GameScence");
-        Play.Do("wait 5");
-        Assert.Equal(new Vector3(5, 100, 10 - 36), Play.Find("HostCamera").transform.position);
+        Play.Do("stick 0 1 -1\nwait 1\nstick 0 0 0\nwait 4");
+        Vector3 ghost = Play.Find("Host").transform.position;
+        Assert.True(ghost.x > 8 && ghost.z < 7);
+        Assert.Equal(new Vector3(ghost.x, 100, ghost.z - 36), Play.Find("HostCamera").transform.position);
         Vector3 near = Play.Find("ThiefCamera").transform.position;
         Assert.Equal(0, near.x, 1);
         Assert.Equal(30 * 2.5f, near.y, 1);

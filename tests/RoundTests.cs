@@ -1,4 +1,4 @@
-// Jobs 6 to 13 and 22, played through the start's GameScence, then the rules they rest on.
+// Jobs 6 to 8: the timer, movement and gold, played through the start's GameScence, then the rules they rest on.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -34,9 +34,9 @@ public class RoundTests
     public void DebugKeysEndTheRoundAndReloadTheScene()
     {
         Play.Start("GameScence");
-        Play.Do("wait 1\nkey 2\nwait 0.1");
-        Assert.Equal("GameScence", World.ActiveScene);
-        Assert.True(Time.timeSinceLevelLoad < 0.5f);
+        Play.Do("stick 1 1 0\nwait 1\nstick 1 0 0\nkey 2\nwait 0.02");
+        Assert.Equal(new Vector3(-4, 1, -20), Play.Find("Robber1").transform.position);
+        Assert.Equal("Time Left: 300s", Play.Text("TimeText"));
         Play.Do("key 6\nwait 0.1");
         Assert.Equal("ScoreScene", World.ActiveScene);
     }

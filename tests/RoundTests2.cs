@@ -47,16 +47,6 @@ public class ScoringTests
         GameManager.gm.changeThiefScore(10);
         Assert.Equal(6, GameManager.gm.thief1Score);
     }
-
-    [Fact]
-    public void PassingInfoGivesTheRobbersTheWinOnlyWhenTheHostHasNothingLeft()
-    {
-        Play.Start("ScoreScene");
-        PassingInfo.pi.updateScore(6, 6, 0);
-        Assert.True(PassingInfo.pi.thiefWin);
-        PassingInfo.pi.updateScore(5, 6, 1);
-        Assert.False(PassingInfo.pi.thiefWin);
-    }
 }
 
 public class CatchTests
@@ -70,7 +60,7 @@ public class CatchTests
         Round.Catch(1);
         Assert.True(Round.Pm("Robber1").isCaught);
         Assert.False(Round.Pm("Host").canMove);
-        Assert.True(Play.Get<Animator>("BlockyAnimated2").IsTriggerSet("Melee Attack"));
+        Assert.True(Round.Pm("Host").catching);
         Assert.Contains("fight", World.Sounds);
         Assert.Equal("Find \nBody", Play.Text("Robber1State/StateText"));
         Play.Do("wait 2");

@@ -1,4 +1,5 @@
 // Jobs 3, 4 and 5: both sides of the tutorial and the way into the round, then the step rules.
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -54,7 +55,7 @@ public class TutorialTests
         Play.Do("stick 0 0 1\nwait 0.3\nstick 0 0 0\nwait 2.1");
         Assert.StartsWith("Press A to use my Invisibility", Step("GhostStep"));
         Assert.True(Round.Pm("Host").canInvi);
-        Play.Do("wait " + (35.2f - Time.timeSinceLevelLoad) + "\npress 0 A\nwait 0.1\nrelease 0 A\nwait 2.1");
+        Play.Do("wait " + (35.2f - Time.timeSinceLevelLoad).ToString(CultureInfo.InvariantCulture) + "\npress 0 A\nwait 0.1\nrelease 0 A\nwait 2.1");
         Assert.StartsWith("I hate light", Step("GhostStep"));
         Round.Put("Host", 44, -2);
         Play.Do("press 0 B\nwait 0.1\nrelease 0 B\nwait 2.1");
@@ -127,7 +128,7 @@ public class TutorialTests
         Round.Put("Host", 44, -2);
         Play.Do("wait 0.1\npress 0 B\nwait 0.1\nrelease 0 B\nwait 2.1");
         Assert.StartsWith("Press A to use my Invisibility", Step("GhostStep"));
-        Play.Do("wait " + (35.2f - Time.timeSinceLevelLoad) + "\nwait 2.1");
+        Play.Do("wait " + (35.2f - Time.timeSinceLevelLoad).ToString(CultureInfo.InvariantCulture) + "\nwait 2.1");
         Assert.StartsWith("Press A to use my Invisibility", Step("GhostStep"));
         Play.Do("press 0 A\nwait 0.1\nrelease 0 A\nwait 2.1");
         Assert.StartsWith("Press X", Step("GhostStep"));

@@ -192,14 +192,10 @@ namespace UnityEngine
     public class Collision
     {
         public readonly GameObject gameObject;
-        public readonly Collider collider;
-        public readonly Rigidbody rigidbody;
         public Transform transform { get { return gameObject.transform; } }
-        internal Collision(GameObject gameObject, Collider collider, Rigidbody rigidbody)
+        internal Collision(GameObject gameObject)
         {
             this.gameObject = gameObject;
-            this.collider = collider;
-            this.rigidbody = rigidbody;
         }
     }
 
@@ -213,8 +209,6 @@ namespace UnityEngine
         public void ResetTrigger(string name) { triggers.Remove(name); }
         /// <summary>The bools that are on and the triggers that are set (the stand-in's read-back).</summary>
         public string state { get { return string.Join(", ", bools.Where(b => b.Value).Select(b => b.Key).Concat(triggers)); } }
-        /// <summary>Whether a trigger is set (the stand-in's read-back).</summary>
-        public bool IsTriggerSet(string name) { return triggers.Contains(name); }
         internal override void CopyFrom(Component source)
         {
             var a = (Animator)source;
@@ -241,7 +235,6 @@ namespace UnityEngine
         public float volume { get { return volumeValue; } set { volumeValue = Mathf.Clamp01(value); } }
         public void Play() { isPlaying = true; }
         public void Pause() { isPlaying = false; }
-        public void Stop() { isPlaying = false; }
         public void PlayOneShot(AudioClip clip, float volumeScale = 1f)
         {
             if (clip != null) World.Sounds.Add(clip.name);

@@ -1,5 +1,5 @@
 // Stand-in for Unity's static services (Time, Input, Screen, Application, Debug, Display): the
-// start and the tests press and release keys and connect displays; nothing reads hardware.
+// start and the tests tap keys and connect displays; nothing reads hardware.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -16,10 +16,8 @@ namespace UnityEngine
         static readonly HashSet<string> pending = new HashSet<string>(), held = new HashSet<string>(), down = new HashSet<string>();
         static readonly HashSet<string> releasing = new HashSet<string>();
 
-        /// <summary>Presses a key from the next frame on; TapKey lets it go after that one frame.</summary>
-        public static void PressKey(string key) { pending.Add(key); }
-        public static void ReleaseKey(string key) { releasing.Add(key); }
-        public static void TapKey(string key) { PressKey(key); ReleaseKey(key); }
+        /// <summary>Presses a key on the next frame and lets it go after that one frame.</summary>
+        public static void TapKey(string key) { pending.Add(key); releasing.Add(key); }
 
         internal static void BeginFrame()
         {
@@ -51,15 +49,15 @@ namespace UnityEngine
 
     public class Display
     {
-        public static Display[] displays = { new Display() };
+        public static Display[] displays = { new Display { active = true } };
         public bool active { get; private set; }
         public void Activate() { active = true; }
 
-        /// <summary>Connects n displays (the stand-in's setting).</summary>
+        /// <summary>Connects n displays (the stand-in's setting); the first is always active.</summary>
         public static void Connect(int n)
         {
             displays = new Display[n];
-            for (int i = 0; i < n; i++) displays[i] = new Display();
+            for (int i = 0; i < n; i++) displays[i] = new Display { active = i == 0 };
         }
     }
 }

@@ -149,7 +149,6 @@ namespace UnityEngine
         public Color(float r, float g, float b) : this(r, g, b, 1f) { }
         public static Color clear { get { return new Color(0, 0, 0, 0); } }
         public static Color white { get { return new Color(1, 1, 1, 1); } }
-        public static Color black { get { return new Color(0, 0, 0, 1); } }
         public static bool operator ==(Color p, Color q) { return p.r == q.r && p.g == q.g && p.b == q.b && p.a == q.a; }
         public static bool operator !=(Color p, Color q) { return !(p == q); }
         public override bool Equals(object o) { return o is Color c && this == c; }

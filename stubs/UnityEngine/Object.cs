@@ -165,18 +165,7 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        bool enabledValue = true;
-        public bool enabled
-        {
-            get { return enabledValue; }
-            set
-            {
-                if (enabledValue == value) return;
-                enabledValue = value;
-                if (this is MonoBehaviour mb && mb.awoken && gameObject.activeInHierarchy)
-                    World.Send(mb, value ? "OnEnable" : "OnDisable");
-            }
-        }
+        public bool enabled = true;
     }
 
     public class MonoBehaviour : Behaviour
@@ -246,7 +235,7 @@ namespace UnityEngine
             set { lr = parentValue == null ? value : Quaternion.Inverse(parentValue.rotation) * value; }
         }
 
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+        public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
         public Vector3 lossyScale { get { return parentValue == null ? ls : Vector3.Scale(parentValue.lossyScale, ls); } }
         public Vector3 forward { get { return rotation * Vector3.forward; } }
         public Transform root { get { return parentValue == null ? this : parentValue.root; } }

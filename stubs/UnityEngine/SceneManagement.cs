@@ -2,7 +2,7 @@
 // start's scene builder (World.SceneBuilder).
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single, Additive }
+    public enum LoadSceneMode { Single }
 
     public struct Scene
     {

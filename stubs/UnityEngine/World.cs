@@ -21,7 +21,6 @@ namespace UnityEngine
         public static readonly List<string> Sounds = new List<string>();
         public static bool QuitRequested;
         public static string ActiveScene = "";
-        public static int FrameCount;
 
         internal static double time, levelLoadTime;
         static readonly List<GameObject> objects = new List<GameObject>();
@@ -197,7 +196,6 @@ namespace UnityEngine
             Broadcast("LateUpdate");
             RenderCameras();
             FlushDestroyed();
-            FrameCount++;
             time += DeltaTime;
             if (pendingScene != null)
             {
@@ -327,7 +325,6 @@ namespace UnityEngine
             pendingScene = null;
             QuitRequested = false;
             time = levelLoadTime = 0;
-            FrameCount = 0;
         }
 
         // ---------------------------------------------------------------- prefabs and clones
@@ -476,7 +473,7 @@ namespace UnityEngine
             {
                 Rigidbody otherBody = BodyOf(other);
                 GameObject otherObject = otherBody != null ? otherBody.gameObject : other.gameObject;
-                arg = new Collision(otherObject, other, otherBody);
+                arg = new Collision(otherObject);
             }
             string message = (trigger ? "OnTrigger" : "OnCollision") + phase;
             SendMessage(self.gameObject, message, arg);
