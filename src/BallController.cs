@@ -49,11 +49,12 @@ public class BallController : MonoBehaviour {
         {
             canBePicked = false;
         }
-        // While a thief holds the ball, it is turned to follow the carrier.
-        if (GetComponent<Transform>().parent.gameObject.tag == "Thief11" || GetComponent<Transform>().parent.gameObject.tag == "Thief22"
-            || GetComponent<Transform>().parent.gameObject.tag == "Thief12" || GetComponent<Transform>().parent.gameObject.tag == "Thief21")
+        // While a thief holds the ball, it is turned to face the carrier's way. A loose ball has no
+        // parent.
+        if (transform.parent != null && (GetComponent<Transform>().parent.gameObject.tag == "Thief11" || GetComponent<Transform>().parent.gameObject.tag == "Thief22"
+            || GetComponent<Transform>().parent.gameObject.tag == "Thief12" || GetComponent<Transform>().parent.gameObject.tag == "Thief21"))
         {
-            transform.LookAt(new Vector3(transform.parent.gameObject.transform.rotation.x, transform.parent.gameObject.transform.rotation.y, transform.parent.gameObject.transform.rotation.z));
+            transform.LookAt(transform.position + transform.parent.forward);
         }
     }
     
@@ -61,7 +62,9 @@ public class BallController : MonoBehaviour {
     {
         
         // A moving ball that hits a player carrying a collectable makes them drop it; a moving
-        // ball that hits anything else is destroyed.
+        // ball that hits any other player is destroyed. Other triggers, such as rooms and the
+        // robbers' warning sensors, let it fly on.
+        if (coll.gameObject.GetComponent<PlayerManagement>() == null) return;
         if(!canBePicked && coll.gameObject.GetComponent<PlayerManagement>().collectableWith!=null)
         {
             StartCoroutine(BallAttack(coll));

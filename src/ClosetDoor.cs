@@ -107,7 +107,7 @@ public class ClosetDoor : MonoBehaviour {
         {
             // 30 steps of -3 degrees add up to -90 degrees, turning around the closet pivot.
             transform.Find("Door").RotateAround(transform.position, Vector3.up, -90f / openDoorFrames);
-            yield return new WaitForSeconds(1 / openDoorFrames / rate);
+            yield return new WaitForSeconds(1f / openDoorFrames / rate);
         }
         // Records the opening direction so that close() rotates back the opposite way.
         innerOpen = true;
@@ -121,7 +121,7 @@ public class ClosetDoor : MonoBehaviour {
         for (int i = 0; i < openDoorFrames; i++)
         {
             transform.Find("Door").RotateAround(transform.position, Vector3.up, 90f / openDoorFrames);
-            yield return new WaitForSeconds(1 / openDoorFrames / rate);
+            yield return new WaitForSeconds(1f / openDoorFrames / rate);
         }
         innerOpen = false;
         openedUpdate();
@@ -133,7 +133,7 @@ public class ClosetDoor : MonoBehaviour {
         for (int i = 0; i < openDoorFrames; i++)
         {
             transform.Find("Door").RotateAround(transform.position, Vector3.up, 90f / openDoorFrames);
-            yield return new WaitForSeconds(1 / openDoorFrames / rate);
+            yield return new WaitForSeconds(1f / openDoorFrames / rate);
         }
         closedUpdate();
 
@@ -145,7 +145,7 @@ public class ClosetDoor : MonoBehaviour {
         for (int i = 0; i < openDoorFrames; i++)
         {
             transform.Find("Door").RotateAround(transform.position, Vector3.up, -90f / openDoorFrames);
-            yield return new WaitForSeconds(1 / openDoorFrames / rate);
+            yield return new WaitForSeconds(1f / openDoorFrames / rate);
         }
         closedUpdate();
         yield return null;

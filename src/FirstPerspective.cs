@@ -34,14 +34,14 @@ public class FirstPerspective : MonoBehaviour
         rb.velocity = thief1.GetComponent<Rigidbody>().velocity;
         if(inputDevice.LeftStickY > 0)
         {
-            // Atan of x/y gives the stick heading in degrees when pushed forward, minus the
-            // current yaw.
-            rota = (Mathf.Atan(inputDevice.LeftStickX / inputDevice.LeftStickY) / Mathf.PI * 180) - transform.eulerAngles.y;
+            // Atan of x/y gives the stick heading in degrees when pushed forward; the turn is the
+            // shorter way round from the current yaw.
+            rota = Mathf.DeltaAngle(transform.eulerAngles.y, Mathf.Atan(inputDevice.LeftStickX / inputDevice.LeftStickY) / Mathf.PI * 180);
         }
         if(inputDevice.LeftStickY < 0)
         {
             // Adds 180 degrees for a backward push because Atan only covers half a turn.
-            rota = ((Mathf.Atan(inputDevice.LeftStickX / inputDevice.LeftStickY) / Mathf.PI) + 1) * 180 - transform.eulerAngles.y;
+            rota = Mathf.DeltaAngle(transform.eulerAngles.y, ((Mathf.Atan(inputDevice.LeftStickX / inputDevice.LeftStickY) / Mathf.PI) + 1) * 180);
         }
         // Turns 1% of the remaining angle per frame, so the heading eases toward the stick.
         transform.Rotate(new Vector3(0, rota*0.01f, 0));

@@ -17,8 +17,9 @@ public class HostDropThief : MonoBehaviour
 	
     // Update is called once per frame
 	void Update () {
-	    // Y button is pressed while holding an object
-	    if (inputDevice.Action4.IsPressed && pm.isHolded)
+	    // Y button goes down while holding an object: one drop a press, once the pickup has
+	    // placed the thief
+	    if (inputDevice.Action4.IsPressed && inputDevice.Action4.HasChanged && pm.isHolded && pm.collectableWith != null)
 	    {
                 StartCoroutine(DropDown(pm.collectableWith));
 	    }

@@ -22,14 +22,15 @@ public class PlayerDetected : MonoBehaviour
         if (other.tag == "PowderDemon")
         {
             Debug.Log("ToVisible");
-            // Layer 0 is the default layer, which RoomLightController also treats as the default.
-            gameObject.layer = 0;
+            // Layer 0 is the default layer, which RoomLightController also treats as the default. The
+            // whole model goes back to it, as invisibility put the whole model on layer 14.
+            GetComponent<PlayerMovement>().SetLayerRecursively(transform.Find("BlockyAnimated2").gameObject, 0);
             MeshRenderer mr = GetComponent<MeshRenderer>();
             Color color = mr.material.color;
             Debug.Log(color);
             color = new Color(0f, 0f, 1, 0.8f);
             mr.material.color = color;
-            pm.updateInvisible(true);
+            pm.updateInvisible(false);
         }
 
 

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -17,6 +18,10 @@ public class RoomLightController : MonoBehaviour
 
     int roomLayer = 999;
     int layerMask = 1;
+    // Each player's B as this room saw it at its last physics step, so a press toggles once however
+    // many steps a frame holds, or none; at a player's first step inside, only a press begun in
+    // that frame counts.
+    Dictionary<int, bool> lightButtonHeld = new Dictionary<int, bool>();
 
     // Use this for initialization
     void Start()
@@ -67,11 +72,15 @@ public class RoomLightController : MonoBehaviour
             {
                 return;
             }
-            var inputDevice = InControl.InputManager.Devices[other.GetComponent<PlayerManagement>().playerNum];
+            int playerNum = other.GetComponent<PlayerManagement>().playerNum;
+            var inputDevice = InControl.InputManager.Devices[playerNum];
+            bool wasHeld;
+            if (!lightButtonHeld.TryGetValue(playerNum, out wasHeld)) wasHeld = !inputDevice.Action2.HasChanged;
+            lightButtonHeld[playerNum] = inputDevice.Action2.IsPressed;
 
-            // Any player not caught and not a thief ghost toggles the light on the press frame;
+            // Any player not caught and not a thief ghost toggles the light on the press;
             // Update also reapplies the state.
-            if (inputDevice.Action2.IsPressed && inputDevice.Action2.HasChanged)
+            if (inputDevice.Action2.IsPressed && !wasHeld)
             {
                 Debug.Log("lightopen: " + lightOpen);
                 if (GameManager.gm.IsThiefGhost(other.transform))
@@ -106,6 +115,10 @@ public class RoomLightController : MonoBehaviour
         if (other.gameObject.layer == roomLayer)
         {
             other.gameObject.layer = DEFAULT_LAYER;
+        }
+        if (other.GetComponent<PlayerManagement>() != null)
+        {
+            lightButtonHeld.Remove(other.GetComponent<PlayerManagement>().playerNum);
         }
         if (other.CompareTag("Host"))
         {

@@ -5,6 +5,9 @@ using UnityEngine;
 public class UseSneaker : MonoBehaviour
 {
     private PlayerManagement pM;
+    // The boost running, and the speed it goes back to.
+    private Coroutine boost;
+    private float originSpeed;
 
     // Use this for initialization
     void Start()
@@ -17,7 +20,9 @@ public class UseSneaker : MonoBehaviour
         Destroy(pM.powerUpWith);
         pM.powerUpWith = null;
 
-        StartCoroutine(SneakerCoroutine());
+        // A sneaker used during a boost starts it afresh from the speed before it.
+        if (boost != null) { StopCoroutine(boost); pM.speed = originSpeed; }
+        boost = StartCoroutine(SneakerCoroutine());
     }
 
     /// <summary>
@@ -28,7 +33,7 @@ public class UseSneaker : MonoBehaviour
     {
         //let player have fast speed 
         float time = 20;
-        float originSpeed = pM.speed;
+        originSpeed = pM.speed;
         pM.speed = (int)originSpeed * 1.3f;
         while (time > 0)
         {

@@ -163,6 +163,8 @@ public class PowerUpTests
         Round.Pick(2, "Chest1", 0.5f);
         Round.Pick(1, "Ball");
         Round.Put("Robber2", 20, Play.Find("Ball").transform.position.z);
+        var log = new System.IO.StringWriter();
+        World.Log = log;
         Play.Do("stick 1 1 0\nwait 0.1\nstick 1 0 0\npress 1 B\nwait 0.1\nrelease 1 B");
         Vector3 v = Play.Get<Rigidbody>("Ball").velocity;
         Assert.Equal(Vector3.right, v.normalized);
@@ -172,6 +174,7 @@ public class PowerUpTests
         Assert.Null(Play.Find("Ball"));
         Assert.Equal("ItemSet", Play.Find("Chest1").transform.parent.name);
         Assert.Null(Round.Pm("Robber2").collectableWith);
+        Assert.DoesNotContain("Exception", log.ToString());
         Round.Pick(2, "Powder");
         Play.Do("press 2 B\nwait 0.1\nrelease 2 B");
         Assert.Null(Play.Find("Powder"));

@@ -166,6 +166,7 @@ namespace UnityEngine
         public static float Tan(float f) { return (float)Math.Tan(f); }
         public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
         public static float Clamp01(float v) { return Clamp(v, 0f, 1f); }
+        public static float DeltaAngle(float current, float target) { return (float)Math.IEEERemainder(target - current, 360); }
     }
 
     /// <summary>A curve of straight pieces between its keys (time, value).</summary>

@@ -179,6 +179,8 @@ namespace UnityEngine
             MethodInfo m = World.FindMethod(GetType(), methodName, 0);
             return World.StartCoroutine(this, (IEnumerator)m.Invoke(this, null));
         }
+
+        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
     }
 
     public static class Resources
