@@ -110,8 +110,9 @@ public class AudioPlayer : MonoBehaviour {
 
     public void playChaseSound()
     {
-        // Stores the clip that was playing so it can be brought back after the chase.
-        if (audioSource.clip == chaseClip) return;
+        // Stores the clip that was playing so it can be brought back after the chase. During a
+        // fade the switch would be dropped, so it is asked for again on a later call.
+        if (audioSource.clip == chaseClip || fading) return;
         lastClip = audioSource.clip;
         playerBGM(chaseClip);
         playingChaseClip = true;

@@ -25,6 +25,8 @@ public class CharacterSelection : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+        // The roles as they stood before this frame's presses.
+        bool allReady = host && thief1 && thief2;
         // While the roles are not all chosen, controller 0 toggles the host role. Once all three
         // are in, host can no longer be toggled off.
         if(!host || !thief1 || !thief2)
@@ -89,8 +91,9 @@ public class CharacterSelection : MonoBehaviour {
             ready1.SetActive(false);
             ready2.SetActive(false);
         }
-        // Controller 0 starts the match, but only after all three roles are ready.
-        if(host && thief1 && thief2 && InputManager.Devices[0].Action1.IsPressed)
+        // Controller 0 starts the match, but only with a press of its own after all three roles
+        // are ready.
+        if(allReady && host && thief1 && thief2 && InputManager.Devices[0].Action1.IsPressed && InputManager.Devices[0].Action1.HasChanged)
         {
             SceneManager.LoadScene("GameScence");
         }

@@ -16,6 +16,8 @@ public class DriveAway : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
+        // The count is static and outlives a round, so each round starts it afresh.
+        leaveTurckNum = 0;
         endPos = transform.position;
         endPos.z -= 40;
     }

@@ -17,6 +17,7 @@ public class ThiefCameraRender : MonoBehaviour
     public Shader ghostModelShader;
 
     private float storeIntense;
+    private bool savedIntense;
     public bool isTutorial = false;
 
     void Start()
@@ -85,11 +86,12 @@ public class ThiefCameraRender : MonoBehaviour
                 if (UnityEngine.Camera.current.gameObject.name == "Minimap Camera")
                 {
                     // The minimap saves the scene intensity and renders at 1; the thief camera
-                    // restores it only when below 1, so the default 8 is never applied.
+                    // restores it once it is saved, so the default 8 is never applied.
                     lightIntense = curLight.intensity;
                     curLight.intensity = 1f;
+                    savedIntense = true;
                 }
-                else if (lightIntense < 1.0f)
+                else if (savedIntense)
                 {
                     curLight.intensity = lightIntense;
                 }

@@ -17,7 +17,7 @@ public class TruckTutorial : MonoBehaviour
     {
         // Pushes against the current velocity every physics step to slow the truck. Below 0.3 it
         // snaps to zero, so stopped() can see an exact zero.
-        rb.AddRelativeForce(-rb.velocity.x, -rb.velocity.y, -rb.velocity.z);
+        rb.AddForce(-rb.velocity.x, -rb.velocity.y, -rb.velocity.z);
         if (rb.velocity.magnitude <= 0.3)
         {
             rb.velocity = Vector3.zero;

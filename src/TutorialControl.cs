@@ -98,7 +98,7 @@ public class TutorialControl : MonoBehaviour
     {
         // Dialogue begins when the trucks stop. spawned makes this happen once.
         if (truck1.GetComponent<TruckTutorial>().stopped() &&
-            truck1.GetComponent<TruckTutorial>().stopped() && !spawned)
+            truck2.GetComponent<TruckTutorial>().stopped() && !spawned)
         {
             spawn();
             diagNext = true;

@@ -9,9 +9,11 @@ using Xunit;
 public class RenderProbe : MonoBehaviour
 {
     public string door, seen;
+    public float intensity;
 
     void OnPreRender()
     {
+        intensity = GameObject.Find("Directional Light").GetComponent<Light>().intensity;
         seen = Play.Get<MeshRenderer>(door).material.name + " directional " + GameObject.Find("Directional Light").GetComponent<Light>().enabled
             + " host " + GameObject.Find("Host/Lighting").GetComponent<Light>().enabled;
     }
@@ -259,6 +261,18 @@ public class CameraTests
         Vector3 far = Play.Find("ThiefCamera").transform.position;
         Assert.Equal(-73, far.x, 1);
         Assert.Equal(75 * 2.5f, far.y, 1);
+    }
+
+    [Fact]
+    public void TheMinimapRendersAtIntensityOneAndTheRobbersCameraAtTheScenes()
+    {
+        Play.Start("GameScence");
+        Play.Get<Light>("Directional Light").intensity = 2;
+        RenderProbe thief = Play.Find("ThiefCamera").AddComponent<RenderProbe>(), minimap = Play.Find("Minimap Camera").AddComponent<RenderProbe>();
+        thief.door = minimap.door = "Door1/Rotator/Door";
+        Play.Do("wait 0.1");
+        Assert.Equal(2, thief.intensity);
+        Assert.Equal(1, minimap.intensity);
     }
 }
 

@@ -11,7 +11,6 @@ static class Play
     public static void Start(string scene)
     {
         World.Log = TextWriter.Null;
-        DriveAway.leaveTurckNum = 0;
         Program.Start(scene);
     }
 

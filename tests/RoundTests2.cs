@@ -35,6 +35,22 @@ public class ScoringTests
     }
 
     [Fact]
+    public void ANewRoundAfterTheRobbersWinEndsWhenBothTrucksHaveLeft()
+    {
+        Play.Start("GameScence");
+        Play.Do("wait 0.1");
+        GameManager.gm.changeThiefScore(60);
+        Play.Do("wait 8.5\npress 0 X\nwait 0.1\nrelease 0 X\nwait 0.1");
+        Assert.Equal("GameScence", World.ActiveScene);
+        Play.Get<DriveAway>("TruckRight").moveSpeed = 0.05f;
+        GameManager.gm.changeThiefScore(60);
+        Play.Do("wait 8.5");
+        Assert.Equal("GameScence", World.ActiveScene);
+        Play.Do("wait 8.5");
+        Assert.Equal("ScoreScene", World.ActiveScene);
+    }
+
+    [Fact]
     public void ScoreIsTheTrucksValueOverTenAndStopsTheRoundAtTheTotal()
     {
         Play.Start("GameScence");

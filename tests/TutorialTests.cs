@@ -100,6 +100,17 @@ public class TutorialTests
     }
 
     [Fact]
+    public void TrucksFacingTheirWayStillStop()
+    {
+        Play.Start("Tutorial");
+        foreach (string truck in new[] { "TruckLeft", "TruckRight" }) Play.Find(truck).transform.rotation = Quaternion.Euler(0, 90, 0);
+        Play.Do("wait 9");
+        Assert.True(Play.Get<TruckTutorial>("TruckRight").stopped());
+        Assert.Equal(-20, Play.Find("TruckRight").transform.position.z, 1);
+        Assert.True(Play.Shown("Robber1"));
+    }
+
+    [Fact]
     public void KeySSkipsToTheRound()
     {
         Play.Start("Tutorial");

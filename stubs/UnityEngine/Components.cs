@@ -115,10 +115,10 @@ namespace UnityEngine
         public float mass = 1f, drag;
         public RigidbodyConstraints constraints;
 
-        /// <summary>A force in the body's own axes for one physics step.</summary>
-        public void AddRelativeForce(float x, float y, float z)
+        /// <summary>A force in world axes for one physics step.</summary>
+        public void AddForce(float x, float y, float z)
         {
-            velocity += transform.rotation * new Vector3(x, y, z) / mass * World.DeltaTime;
+            velocity += new Vector3(x, y, z) / mass * World.DeltaTime;
         }
     }
 
