@@ -111,13 +111,13 @@ public class TutorialControl : MonoBehaviour
         }
 
         // The light and score steps are flagged for both robbers at once, from the shared room
-        // light and truck score.
+        // light and either truck's score.
         if (thiefOpenDoor && thiefRoom.GetComponent<RoomLightController>().lightOpen)
         {
             thief1SwitchLight = true;
             thief2SwitchLight = true;
         }
-        if (thiefSwitchLight && truck1.GetComponent<Scorer>().score > 0)
+        if (thiefSwitchLight && (truck1.GetComponent<Scorer>().score > 0 || truck2.GetComponent<Scorer>().score > 0))
         {
             thief1Score = true;
             thief2Score = true;

@@ -31,7 +31,7 @@ public class TutorialTests
         Assert.StartsWith("Press A to pick up", Step("RobberStep"));
         Round.Put("Robber1", -12, -5.5f);
         Play.Do("wait 0.1\npress 1 A\nwait 0.1\nrelease 1 A\nwait 0.3");
-        Vector3 truck = Play.Find("TruckLeft").transform.position;
+        Vector3 truck = Play.Find("TruckRight").transform.position;
         Round.Put("Robber1", truck.x, truck.z);
         Play.Do("wait 2.2");
         Assert.StartsWith("You were caught by the ghost", Step("RobberStep"));
