@@ -13,8 +13,9 @@ public class RenderProbe : MonoBehaviour
 
     void OnPreRender()
     {
-        intensity = GameObject.Find("Directional Light").GetComponent<Light>().intensity;
-        seen = Play.Get<MeshRenderer>(door).material.name + " directional " + GameObject.Find("Directional Light").GetComponent<Light>().enabled
+        Light directional = GameObject.Find("Directional Light").GetComponent<Light>();
+        intensity = directional.intensity;
+        seen = Play.Get<MeshRenderer>(door).material.name + " directional " + directional.enabled
             + " host " + GameObject.Find("Host/Lighting").GetComponent<Light>().enabled;
     }
 }
