@@ -91,37 +91,34 @@ public class ThiefCameraFollow : MonoBehaviour
         return center;
     }
 
-    /// <summary>
-    /// Names are swapped: the x variables hold z and the y variables hold x.
-    /// </summary>
     private float calHeight()
     {
-        float t1x, t1y;
-        float t2x, t2y;
+        float t1z, t1x;
+        float t2z, t2x;
         if (targets[0].GetComponent<PlayerManagement>().getIsCaught() && targets[2].activeSelf)
         {
-            t1x = targets[2].transform.position.z;
-            t1y = targets[2].transform.position.x;
+            t1z = targets[2].transform.position.z;
+            t1x = targets[2].transform.position.x;
         }
         else
         {
-            t1x = targets[0].transform.position.z;
-            t1y = targets[0].transform.position.x;
+            t1z = targets[0].transform.position.z;
+            t1x = targets[0].transform.position.x;
         }
 
         if (targets[1].GetComponent<PlayerManagement>().getIsCaught() && targets[3].activeSelf)
         {
-            t2x = targets[3].transform.position.z;
-            t2y = targets[3].transform.position.x;
+            t2z = targets[3].transform.position.z;
+            t2x = targets[3].transform.position.x;
         }
         else 
         { 
-            t2x = targets[1].transform.position.z;
-            t2y = targets[1].transform.position.x;
+            t2z = targets[1].transform.position.z;
+            t2x = targets[1].transform.position.x;
         }
         float dis1, dis2, maxDis;
-        dis1 = Mathf.Abs(t1x - t2x);
-        dis2 = Mathf.Abs(t1y - t2y);
+        dis1 = Mathf.Abs(t1z - t2z);
+        dis2 = Mathf.Abs(t1x - t2x);
         maxDis = 0;
         dis1 += heightAdjustFacotr;
         dis2 += heightAdjustFacotr;

@@ -35,14 +35,14 @@ public class ThiefScoreCountUI : MonoBehaviour
     /// </summary>
     public void setScore(int score)
     {
-        int v8Score = this.transform.childCount;
-        if (v8Score < score)
+        int maxScore = this.transform.childCount;
+        if (maxScore < score)
         {
             Debug.Log("Error, score is larger than max Score");
             return;
         }
 
-        for (int i = 0; i < v8Score; ++i)
+        for (int i = 0; i < maxScore; ++i)
         {
             if (i < score)
             {

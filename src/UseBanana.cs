@@ -26,10 +26,10 @@ public class UseBanana : MonoBehaviour
     {
         Destroy(pM.powerUpWith);
         pM.powerUpWith = null;
-        float a = gameObject.GetComponent<Transform>().position.x;
-        float c = gameObject.GetComponent<Transform>().position.z;
+        float x = gameObject.GetComponent<Transform>().position.x;
+        float z = gameObject.GetComponent<Transform>().position.z;
 
-        banana = Instantiate(Banana, new Vector3(a, 1, c), Quaternion.identity) as GameObject;
+        banana = Instantiate(Banana, new Vector3(x, 1, z), Quaternion.identity);
 
         banana.transform.parent = GameObject.Find("PowerUpSet").transform;
 
