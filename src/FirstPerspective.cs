@@ -26,9 +26,6 @@ public class FirstPerspective : MonoBehaviour
     {
         // Always reads device index 1, which throws if fewer than two devices are connected.
         var inputDevice = InControl.InputManager.Devices[1];
-        Vector3 temp = new Vector3(inputDevice.LeftStickX, 0, inputDevice.LeftStickY);
-        // the target pos
-        Vector3 newPos = transform.position + temp;
 
         float rota = 0;
         rb.velocity = thief1.GetComponent<Rigidbody>().velocity;
@@ -45,7 +42,6 @@ public class FirstPerspective : MonoBehaviour
         }
         // Turns 1% of the remaining angle per frame, so the heading eases toward the stick.
         transform.Rotate(new Vector3(0, rota*0.01f, 0));
-        float path = transform.rotation.y;
 
     }
 }

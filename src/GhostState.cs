@@ -142,7 +142,7 @@ public class GhostState : MonoBehaviour
         updateEndPos(position);
         var tmp = position;
         // Hidden below the map during the transition delay.
-        tmp.y = -100f;
+        tmp.y = IDLEpos.y;
         transform.position = tmp;
         humanPos = position;
         isCaught = true;

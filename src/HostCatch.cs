@@ -118,8 +118,6 @@ public class HostCatch : MonoBehaviour
 
     void checkInvisibility()
     {
-        // This local shadows the field.
-        PlayerManagement pm = GetComponent<PlayerManagement>();
         if (pm.getInvisible())
         {
             // Visible again: the model goes to layer 0, the material turns opaque blue, and the

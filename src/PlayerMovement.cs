@@ -67,7 +67,6 @@ public class PlayerMovement : MonoBehaviour
         if (pm.canMove)
         {
             Vector3 direction = new Vector3(inputDevice.LeftStickX, 0, inputDevice.LeftStickY);
-            Vector3 newTargetPos = transform.position + direction;
             float angle = 0.0f;
 
             // Velocity is set directly, so any other force on the rigidbody is overwritten each
@@ -165,7 +164,6 @@ public class PlayerMovement : MonoBehaviour
 
             // Layer 14 is applied to the whole model tree so every child mesh changes with it.
             SetLayerRecursively(transform.Find("BlockyAnimated2").gameObject, 14);
-            MeshRenderer mr = GetComponent<MeshRenderer>();
             Color color = mr.material.color;
             Debug.Log(color);
             color = new Color(0f, 0f, 1, 0.5f);
@@ -177,7 +175,6 @@ public class PlayerMovement : MonoBehaviour
         {
             Debug.Log("vis1");
             SetLayerRecursively(transform.Find("BlockyAnimated2").gameObject, 0);
-            MeshRenderer mr = GetComponent<MeshRenderer>();
             Color color = mr.material.color;
             Debug.Log(color);
             color = new Color(0f, 0f, 1, 1f);
