@@ -1,4 +1,4 @@
-// Jobs 14 to 19: doors, room lights, power-ups, the warning, music and the cameras, then their rules.
+// Doors, room lights, power-ups, the warning, music and the cameras, then their rules.
 using System.Collections.Generic;
 using InControl;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Jobs 1, 2, 20 and 21: the main menu, the lobby, the score screen and the credits.
+// The main menu, the lobby, the score screen and the credits.
 using UnityEngine;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// Jobs 6 to 8: the timer, movement and gold, played through the start's GameScence, then the rules they rest on.
+// The timer, movement and gold, played through the start's GameScence, then the rules they rest on.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;

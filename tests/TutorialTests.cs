@@ -1,4 +1,4 @@
-// Jobs 3, 4 and 5: both sides of the tutorial and the way into the round, then the step rules.
+// Both sides of the tutorial and the way into the round, then the step rules.
 using System.Globalization;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Jobs 9 to 13 and 22: scoring, catching, rescue, carrying a robber, invisibility and displays.
+// Scoring, catching, rescue, carrying a robber, invisibility and displays.
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
