@@ -29,8 +29,7 @@ public class TutorialTests
         Round.Put("Robber1", -10, 15);
         Play.Do("press 1 B\nwait 0.1\nrelease 1 B\nwait 2.1");
         Assert.StartsWith("Press A to pick up", Step("RobberStep"));
-        Round.Put("Robber1", -12, -5.5f);
-        Play.Do("wait 0.1\npress 1 A\nwait 0.1\nrelease 1 A\nwait 0.3");
+        Round.Pick(1, "Chest", 0.5f);
         Vector3 truck = Play.Find("TruckRight").transform.position;
         Round.Put("Robber1", truck.x, truck.z);
         Play.Do("wait 2.2");
